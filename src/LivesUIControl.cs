@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class LivesUIControl : MonoBehaviour
+{
+    public const int MAX_LIVES = 5;
+
+    public Transform[] livesTransforms = new Transform[MAX_LIVES];
+
+    public void ResetLives()
+    {
+        for (int i = 0; i < livesTransforms.Length; i++)
+        {
+            livesTransforms[i].GetChild(0).gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// The indices assume five slots. For 2 lives, slots 0 and 1 are turned on, index becomes 3,
+    /// and slots 4, 3 and 2 are turned off. Zero or negative lives turn all five off.
+    /// </summary>
+    public void SetLives(int lives)
+    {
+        if (lives >= 5)
+        {
+            ResetLives();
+            return;
+        }
+
+        int index = 5;
+        for (int i = 0; i < lives; i++)
+        {
+            livesTransforms[i].GetChild(0).gameObject.SetActive(true);
+            index = 4 - i;
+        }
+
+        for (int j = 0; j < index; j++)
+        {
+            livesTransforms[4 - j].GetChild(0).gameObject.SetActive(false);
+        }
+    }
+}
