@@ -43,4 +43,26 @@ public static class FBUser
             PlayerPrefs.SetInt(LOCAL_TOP_SCORE, (value > localHighestScore) ? value : localHighestScore);
         }
     }
+
+    /// <summary>
+    /// GameEndUIControl._createUser: logs in and saves the user, so later posts go straight through.
+    /// </summary>
+    public static void CreateUser()
+    {
+        _fbUserName = Consts._userName;
+        _fbUserID = FB.LogIn(_fbUserName, out _hasReadPermission, out _hasWritePermission);
+        Consts._userID = _fbUserID;
+        Consts._isPostingScoreFirstTime = false;
+        PlayerPrefs.SetString("userID", _fbUserID);
+        PlayerPrefs.SetInt("postingFirstTime", 1);
+    }
+
+    /// <summary>
+    /// GameEndUIControl._postScore: keeps the high score and posts it.
+    /// </summary>
+    public static void PostScore()
+    {
+        _fbUserHighScore = Consts._highScore;
+        FB.PostScore(Consts._userID, _fbUserHighScore);
+    }
 }

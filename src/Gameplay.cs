@@ -562,7 +562,8 @@ public class Gameplay : MonoBehaviour
 
     void AWAKE_PARTIAL_FB()
     {
-    
+        GameEndUIControl._createUser = FBUser.CreateUser;
+        GameEndUIControl._postScore = FBUser.PostScore;
     }
 
     void START_PARTIAL_FB()
