@@ -191,6 +191,7 @@ namespace UnityEngine
             routines.Clear();
             nextLevel = null;
             Application.loadedLevelName = level;
+            Debug.Log("[scene] " + level);
             loadScene(level);
             Frame();
         }
