@@ -90,12 +90,14 @@ heading TAG SIZE [margin=TOP,RIGHT,BOTTOM,LEFT] TEXT | quit";
             var lives = o.GetComponent<LivesUIControl>();
             if (o.transform.parent == null)
                 Console.WriteLine(o.name);
-            else if (control is dfLabel || control is dfTextbox)
-                Console.WriteLine("  " + o.name + ": \"" + (control is dfLabel ? ((dfLabel)control).Text : ((dfTextbox)control).Text) + "\"");
-            else if (control is dfButton)
-                Console.WriteLine("  [" + o.name + "] " + ((dfButton)control).Text);
-            else if (control is dfSlicedSprite)
-                Console.WriteLine("  " + o.name + ": fill " + ((dfSlicedSprite)control).FillAmount.ToString("0.00") + ", " + ((dfSlicedSprite)control).Color);
+            else if (control is dfLabel label)
+                Console.WriteLine("  " + o.name + ": \"" + label.Text + "\"");
+            else if (control is dfTextbox box)
+                Console.WriteLine("  " + o.name + ": \"" + box.Text + "\"");
+            else if (control is dfButton button)
+                Console.WriteLine("  [" + o.name + "] " + button.Text);
+            else if (control is dfSlicedSprite sprite)
+                Console.WriteLine("  " + o.name + ": fill " + sprite.FillAmount.ToString("0.00") + ", " + sprite.Color);
             else if (lives != null)
                 Console.WriteLine("  lives: " + string.Concat(lives.livesTransforms.Select(t => t.GetChild(0).gameObject.activeSelf ? "o" : ".")));
         }

@@ -124,7 +124,8 @@ public static class Scene
     /// <summary>A tap (or double tap) on a shown control, then a frame. False when none is shown.</summary>
     public static bool Tap(string name, bool twice = false)
     {
-        var control = Find(name) == null ? null : Find(name).GetComponent<dfControl>();
+        var shown = Find(name);
+        var control = shown == null ? null : shown.GetComponent<dfControl>();
         if (control == null) return false;
         if (twice) control.DoubleClick(); else control.Click();
         Engine.Frame();
