@@ -116,7 +116,7 @@ public class GameEndUIControl : MonoBehaviour
     void OnGameEnded()
     {
         Debug.Log("OnGameEnded");
-        if (_score < Consts._highScore)
+        if (_score > Consts._highScore)
         {
             Consts._highScore = _score;
         }

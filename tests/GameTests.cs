@@ -157,6 +157,7 @@ public class GameTests : GameTest
     [InlineData("too long")]
     public void TheVideoClosedEarlyFailedOrLoadingTooLong_ShowsTheEndScreen(string how)
     {
+        PlayerPrefs.SetInt("highScore", 100);
         Play();
         LoseAllLives();
         if (how == "failed")
@@ -175,6 +176,9 @@ public class GameTests : GameTest
         Assert.True(Shown("GameEnd"));
         Assert.Equal(how == "too long", !Shown("Loading"));
         Assert.False(Shown("Timer"));
+        // The video closed after the end screen is shown ends the game again: the lower score keeps the high score.
+        Chartboost.Close();
+        Assert.Equal(100, Consts._highScore);
     }
 
     [Fact]
