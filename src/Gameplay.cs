@@ -47,7 +47,7 @@ public class Gameplay : MonoBehaviour
     private int currentScore;
 
     private int currentStreak;
-    private int lives = 5;
+    private int lives = LivesUIControl.MAX_LIVES;
 
     public int MIN_NUMBER = 1;
     public int MAX_NUMBER = 10;
@@ -249,7 +249,7 @@ public class Gameplay : MonoBehaviour
             _questionPresented = false;
             _expireRoundTime = INITIAL_TIMER;
             // If lives were already 5, the setter skips the redraw, hence the explicit call below.
-            _lives = 5;
+            _lives = LivesUIControl.MAX_LIVES;
             UpdateLivesValue();
 
             this.PerformActionWithDelay(1, () =>
@@ -267,14 +267,14 @@ public class Gameplay : MonoBehaviour
         if (_questionPresented)
             return;
 
-        // The upper bound of Next is exclusive, so values run from 1 to MAX_NUMBER. The loop below
-        // needs MAX_NUMBER of at least 2 to end.
-        int answer1 = rnd.Next(1, MAX_NUMBER + 1);
-        int answer2 = rnd.Next(1, MAX_NUMBER + 1);
+        // The upper bound of Next is exclusive, so values run from MIN_NUMBER to MAX_NUMBER. The
+        // loop below needs MAX_NUMBER above MIN_NUMBER to end.
+        int answer1 = rnd.Next(MIN_NUMBER, MAX_NUMBER + 1);
+        int answer2 = rnd.Next(MIN_NUMBER, MAX_NUMBER + 1);
 
         while (answer2 == answer1)
         {
-            answer2 = rnd.Next(1, MAX_NUMBER + 1);
+            answer2 = rnd.Next(MIN_NUMBER, MAX_NUMBER + 1);
         }
 
         // The label shows answer1, and answer2 is spoken, so the two always differ and exactly one
@@ -517,7 +517,7 @@ public class Gameplay : MonoBehaviour
         _scoreMultiplier = 1;
         _currentScore = 0;
         _expireRoundTime = INITIAL_TIMER;
-        _lives = 5;
+        _lives = LivesUIControl.MAX_LIVES;
     }
 
     void OnMenuButton()

@@ -20,22 +20,22 @@ public class LivesUIControl : MonoBehaviour
     /// </summary>
     public void SetLives(int lives)
     {
-        if (lives >= 5)
+        if (lives >= MAX_LIVES)
         {
             ResetLives();
             return;
         }
 
-        int index = 5;
+        int index = MAX_LIVES;
         for (int i = 0; i < lives; i++)
         {
             livesTransforms[i].GetChild(0).gameObject.SetActive(true);
-            index = 4 - i;
+            index = MAX_LIVES - 1 - i;
         }
 
         for (int j = 0; j < index; j++)
         {
-            livesTransforms[4 - j].GetChild(0).gameObject.SetActive(false);
+            livesTransforms[MAX_LIVES - 1 - j].GetChild(0).gameObject.SetActive(false);
         }
     }
 }
