@@ -97,11 +97,11 @@ public class ChartboostAdTest : MonoBehaviour
             ChartboostAd.Instance().LoadMoreAppsAd(true);
         }
 
-        bool pushLoadShowMoreApps =
+        bool pushShowMoreApps =
             GUI.Button(
               new Rect(30 + 2 * _buttonWidth, 300, _buttonWidth, _buttonHeight),
               "Show MoreApps");
-        if (pushLoadShowMoreApps)
+        if (pushShowMoreApps)
         {
             ChartboostAd.Instance().ShowMoreAppsAd();
         }
@@ -127,11 +127,11 @@ public class ChartboostAdTest : MonoBehaviour
             ChartboostAd.Instance().LoadRewardedVideoAd(true);
         }
 
-        bool pushLoadShowRewardedVideo =
+        bool pushShowRewardedVideo =
             GUI.Button(
               new Rect(30 + 2 * _buttonWidth, 400, _buttonWidth, _buttonHeight),
               "Show RewardedVideo");
-        if (pushLoadShowRewardedVideo)
+        if (pushShowRewardedVideo)
         {
             ChartboostAd.Instance().ShowRewardedVideoAd();
         }

@@ -138,7 +138,7 @@ public class GameEndUIControl : MonoBehaviour
         // and no name set.
         int playingFirstTime = PlayerPrefs.GetInt("playingFirstTime");
         int postingFirstTime = PlayerPrefs.GetInt("postingFirstTime");
-        int userName = PlayerPrefs.GetInt("setName");
+        int setName = PlayerPrefs.GetInt("setName");
 
         Consts._userName = PlayerPrefs.GetString("UserName");
 
@@ -149,7 +149,7 @@ public class GameEndUIControl : MonoBehaviour
 
         Consts._isPlayingFirstTime = (playingFirstTime == 0) ? true : false;
         Consts._isPostingScoreFirstTime = (postingFirstTime == 0) ? true : false;
-        Consts._setUserName = (userName == 0) ? false : true;
+        Consts._setUserName = (setName == 0) ? false : true;
         Consts._userID = PlayerPrefs.GetString("userID");
         Consts._highScore = PlayerPrefs.GetInt("highScore");
     }

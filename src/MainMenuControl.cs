@@ -60,7 +60,7 @@ public class MainMenuControl : MonoBehaviour
         Consts._highScore   = PlayerPrefs.GetInt("highScore");
     }
 
-    void ResetPlayerPrefab()
+    void ResetPlayerPrefs()
     {
         // These are the same values a missing key yields, so the next load treats the player as
         // new.

@@ -13,7 +13,7 @@ public static class MonoExtensions
         mono.StartCoroutine(PerformActionWithDelayRoutine(mono, delay, action, callback));
     }
 
-    static IEnumerator PerformActionWithDelayRoutine(this MonoBehaviour ienum, float delay, System.Action action, System.Action callback)
+    static IEnumerator PerformActionWithDelayRoutine(this MonoBehaviour mono, float delay, System.Action action, System.Action callback)
     {
         yield return new WaitForSeconds(delay);
         action();
