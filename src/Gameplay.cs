@@ -532,7 +532,7 @@ public class Gameplay : MonoBehaviour
     void ShowGameEndScreen(int score, int livesLeft)
     {
         gameEndScreen.SetActive(true);
-        gameEndScreen.GetComponent<GameEndUIControl>().Initialize(score, lives);
+        gameEndScreen.GetComponent<GameEndUIControl>().Initialize(score, livesLeft);
     }
 
     void ShowTutorial()
