@@ -87,7 +87,7 @@ public class dfMarkupTagHeading : dfMarkupTag
 
 		// The vertical margins are derived from the scaled font size.
 		// This is just an approximation of HTML rendering behavior.
-		lineSpacing *= (float)style.FontSize;
+		lineSpacing *= style.FontSize;
 		// Truncates toward zero. For example, an h1 at base size 12 scales to 24, and 0.65 × 24 =
 		// 15.6 gives 15 pixels top and bottom.
 		int verticalMargins = (int)lineSpacing;
